@@ -1,4 +1,3 @@
-using DG.Tweening;
 using Soomla;
 using Soomla.Store;
 using System.Collections;

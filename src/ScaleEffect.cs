@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 public class ScaleEffect : MonoBehaviour {
     public string axis;
     public float scaleVal;

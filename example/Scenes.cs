@@ -99,6 +99,7 @@ public static class Scenes
         var enemies = With<TotalEnemies>("TotalEnemies");
         foreach (var sound in new[] { "GAME PLAY", "GUN -- 01", "HUNT FAIL (1)", "HUNT COMPLETE (2)", "BUTTON (5)", "PEOPLE SCREAM -- 02", "DEER RUNNING", "BULL SCREAM" })
             With<AudioSource>(sound);
+        GameObject.Find("GAME PLAY").GetComponent<AudioSource>().enabled = false;
         game.dashBoard = Make("Dashboard");
         game.timeSlider = With<Slider>("HealthBar", game.dashBoard);
         game.remain = With<Text>("Remain", game.dashBoard);
@@ -110,8 +111,10 @@ public static class Scenes
         game.gameOverDialog = Make("GameOver", null, false);
         game.gameoverDialogueSpecific = Make("GameOverSpecific", null, false);
         game.gameoverDialogueFreeMode = Make("GameOverFreeMode", null, false);
-        game.joystick = level.joystick = With<Image>("Joystick").gameObject;
-        game.joystickCover = level.joystickCover = With<Image>("JoystickCover").gameObject;
+        Image stick = With<Image>("Joystick"), cover = With<Image>("JoystickCover");
+        stick.enabled = cover.enabled = false;
+        game.joystick = level.joystick = stick.gameObject;
+        game.joystickCover = level.joystickCover = cover.gameObject;
         game.levelsCamera = Many("LevelCamera", 6, null);
         game.normalCamera = Make("Main Camera");
         game.miniMap = level.minimap = Make("MiniMap");
@@ -133,7 +136,7 @@ public static class Scenes
         hurdle.tag = "hurdles";
         hurdle.AddComponent<Collider>();
         var bystander = Make("Bystander");
-        bystander.transform.position = new Vector3(10, 3, 10);
+        bystander.transform.position = new Vector3(10, 10, 10);
         Clips(bystander);
         bystander.AddComponent<CharacterController>();
         var dontShoot = bystander.AddComponent<DontShoot>();

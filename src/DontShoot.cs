@@ -42,10 +42,9 @@ public class DontShoot : MonoBehaviour {
     void DontShootMe()
     {
         particle.SetActive (true);
-        // Clips were registered under lowercase names, and state lookup is case-sensitive.
-        GetComponent<Animation>()["Death"].speed = .2f;
-        GetComponent<Animation>()["Death"].wrapMode = WrapMode.Once;
-        GetComponent<Animation>().Play("Death");
+        GetComponent<Animation>()["death"].speed = .2f;
+        GetComponent<Animation>()["death"].wrapMode = WrapMode.Once;
+        GetComponent<Animation>().Play("death");
         // The object removes itself 5 seconds later, giving the slowed death clip time to play.
         Destroy(gameObject, 5f);
     }

@@ -25,16 +25,9 @@ namespace Soomla.Store
     {
         public enum Consumable { NONCONSUMABLE, CONSUMABLE, SUBSCRIPTION }
 
-        public readonly string ProductId;
-        public readonly Consumable consumable;
         public readonly double Price;
 
-        public MarketItem(string productId, Consumable consumable, double price)
-        {
-            ProductId = productId;
-            this.consumable = consumable;
-            Price = price;
-        }
+        public MarketItem(string productId, Consumable consumable, double price) { Price = price; }
     }
 
     public class PurchaseWithMarket
@@ -45,13 +38,11 @@ namespace Soomla.Store
 
     public class PurchasableVirtualItem
     {
-        public readonly string Name, Description, ItemId;
+        public readonly string ItemId;
         public readonly PurchaseWithMarket PurchaseType;
 
         public PurchasableVirtualItem(string name, string description, string itemId, PurchaseWithMarket purchaseType)
         {
-            Name = name;
-            Description = description;
             ItemId = itemId;
             PurchaseType = purchaseType;
         }

@@ -164,7 +164,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return a * d; }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public struct Color
@@ -393,16 +392,11 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             foreach (var b in Live(false)) { b.started = true; Call(b, "Start", null); }
-            foreach (var step in new[] { "FixedUpdate", "Update", null, "LateUpdate" })
-            {
-                if (step == null)
-                {
-                    foreach (var r in routines.ToArray())
-                        if (routines.Contains(r) && r.frame < frame && Time.time + 1e-4 >= r.at) Step(r);
-                    continue;
-                }
-                foreach (var b in Live(true)) Call(b, step, null);
-            }
+            foreach (var b in Live(true)) Call(b, "FixedUpdate", null);
+            foreach (var b in Live(true)) Call(b, "Update", null);
+            foreach (var r in routines.ToArray())
+                if (routines.Contains(r) && r.frame < frame && Time.time + 1e-4 >= r.at) Step(r);
+            foreach (var b in Live(true)) Call(b, "LateUpdate", null);
             foreach (var d in destroys.Where(d => Time.time + 1e-4 >= d.at).ToArray())
             {
                 destroys.Remove(d);

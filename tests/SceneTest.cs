@@ -33,4 +33,25 @@ public abstract class SceneTest
     {
         return GameObject.Find(name).GetComponent<T>();
     }
+
+    /// <summary>The menu opened and Play pressed, as a player does.</summary>
+    protected static LevelSelection OpenSelection()
+    {
+        Host.Load(0);
+        Host.Frame();
+        Find<MainMenuUI>("MainMenu").Playgame();
+        Host.Frame();
+        return Find<LevelSelection>("LevelSelection");
+    }
+
+    /// <summary>A mode and a level chosen from the menu, and the hunt scene started.</summary>
+    protected static GameManager Hunt(int mode, int level)
+    {
+        var selection = OpenSelection();
+        selection.modeSelection(mode);
+        selection.LevelsCommon(level);
+        while (Host.scene != "GamePlay") Host.Frame();
+        Host.Frame();
+        return Find<GameManager>("GameManager");
+    }
 }

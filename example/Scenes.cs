@@ -13,7 +13,7 @@ public static class Scenes
         Host.Register(1, "GamePlay", GamePlay);
     }
 
-    public static GameObject Make(string name, GameObject parent = null, bool active = true)
+    static GameObject Make(string name, GameObject parent = null, bool active = true)
     {
         var o = new GameObject(name);
         if (parent != null) o.transform.parent = parent.transform;
@@ -31,11 +31,10 @@ public static class Scenes
         return Make(name, parent, active).AddComponent<T>();
     }
 
-    static Animation Clips(GameObject o, params string[] names)
+    static void Clips(GameObject o, params string[] names)
     {
         var animation = o.AddComponent<Animation>();
         foreach (var n in names) animation.AddClip(new AnimationClip { name = n }, n);
-        return animation;
     }
 
     static void MainMenu()

@@ -245,7 +245,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static System.Random source = new System.Random();
+        static readonly System.Random source = new System.Random();
         public static int Range(int min, int max) { return source.Next(min, max); }
     }
 

@@ -113,7 +113,7 @@ public class GameManager : MonoBehaviour {
 		dashBoard.SetActive (false);
 		// Time freezes 2 seconds after the dialog opens, which leaves room for UI animations to
 		// finish.
-		StartCoroutine (OnLateGamePause (2));
+		StartCoroutine ("OnLateGamePause", 2);
 	}
 
     public void OnGameOver()
@@ -243,9 +243,9 @@ public class GameManager : MonoBehaviour {
 	public void OnGameResume()
 	{
         GameObject.Find("BUTTON (5)").GetComponent<AudioSource>().Play();
-        // Also stops any coroutine that would freeze time, so resuming cannot be undone by a
-        // freeze already queued.
-        StopAllCoroutines();
+        // Also stops the pause's queued freeze, so resuming cannot be undone by it; a pending level
+        // complete goes on.
+        StopCoroutine("OnLateGamePause");
 		joystick.GetComponent<Image>().enabled = true;
 		joystickCover.GetComponent<Image>().enabled = true;
         miniMap.transform.position = new Vector3(0, miniMap.transform.position.y, miniMap.transform.position.z);
@@ -265,7 +265,9 @@ public class GameManager : MonoBehaviour {
     public void OnNextLevel()
     {
         GameObject.Find("BUTTON (5)").GetComponent<AudioSource>().Play();
-        Application.Quit();
+        // The menu opens level selection, where the level just unlocked is chosen.
+        setValues.Instance.isComeFromNextLevel = true;
+        Application.LoadLevel("MainMenu");
     }
 	
 	public void MainMenu()
@@ -304,8 +306,8 @@ public class GameManager : MonoBehaviour {
         miniMap.transform.position = new Vector3(0, miniMap.transform.position.y, miniMap.transform.position.z);
         Debug.Log("inside help image");
         helpimge.SetActive(false);
-        joystick.GetComponent<Image>().enabled = false;
-        joystickCover.GetComponent<Image>().enabled = false;
+        joystick.GetComponent<Image>().enabled = true;
+        joystickCover.GetComponent<Image>().enabled = true;
         isClicked = false;
         Time.timeScale = 1;
         AudioListener.pause = false;

@@ -57,12 +57,6 @@ public class mainmenuDeers : MonoBehaviour
     
      if (!isMoveDeer) {
          
-            if (!controller.isGrounded)
-            {
-                moveDirection.y -= 20.0f * Time.deltaTime;
-                controller.Move(moveDirection * Time.deltaTime);
-            }
-
             GetComponent<Animation>()["run"].wrapMode = WrapMode.Loop;
             GetComponent<Animation>()["run"].speed = 0.3f;
             GetComponent<Animation>().Play("run");

@@ -99,6 +99,17 @@ namespace UnityEngine
             Host.Step(new Routine { owner = this, body = routine });
         }
 
+        public void StartCoroutine(string methodName, object value)
+        {
+            var body = (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, new[] { value });
+            Host.Step(new Routine { owner = this, body = body, name = methodName });
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            Host.routines.RemoveAll(r => r.owner == this && r.name == methodName);
+        }
+
         public void StopAllCoroutines()
         {
             Host.routines.RemoveAll(r => r.owner == this);
@@ -316,6 +327,7 @@ namespace UnityEngine
     {
         public MonoBehaviour owner;
         public IEnumerator body;
+        public string name;
         public double at;
         public int frame;
     }

@@ -117,7 +117,11 @@ public class GameplayTests : SceneTest
         var game = Hunt(1, 1);
         CloseObjective();
         setValues.Instance.EnemiesCounter = 11;
-        Host.Run(3.9f);
+        Host.Run(1f);
+        game.OnGamePause();
+        Host.Run(1f);
+        game.OnGameResume();
+        Host.Run(1.9f);
         Assert.False(game.levelCompleteDialog.activeSelf);
         Host.Run(0.2f);
         Assert.True(game.levelCompleteDialog.activeSelf);
@@ -129,6 +133,13 @@ public class GameplayTests : SceneTest
         Assert.Equal(1f, Time.timeScale);
         Host.Run(0.2f);
         Assert.Equal(0f, Time.timeScale);
+
+        game.OnNextLevel();
+        Host.Frame();
+        Host.Frame();
+        Assert.False(Application.quit);
+        Assert.Equal("MainMenu", Host.scene);
+        Assert.True(Find<MainMenuUI>("MainMenu").selectionScene.activeSelf);
     }
 
     [Theory]
@@ -173,6 +184,7 @@ public class GameplayTests : SceneTest
         game.helpScreen();
         Assert.False(game.helpimge.activeSelf);
         Assert.Equal(1f, Time.timeScale);
+        Assert.True(Find<Image>("Joystick").enabled && Find<Image>("JoystickCover").enabled);
 
         game.normalCamera.SetActive(false);
         game.levelsCameraEnable();
@@ -181,8 +193,6 @@ public class GameplayTests : SceneTest
         Assert.False(game.levelsCamera[0].activeSelf);
         Assert.True(game.normalCamera.activeSelf);
 
-        game.OnNextLevel();
-        Assert.True(Application.quit);
         game.OnGameReplay();
         Host.Frame();
         Assert.Equal("GamePlay", Host.scene);

@@ -101,7 +101,7 @@ namespace UnityEngine
 
         public void StartCoroutine(string methodName, object value)
         {
-            var body = (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, new[] { value });
+            var body = (IEnumerator)Host.Method(this, methodName, 1).Invoke(this, new[] { value });
             Host.Step(new Routine { owner = this, body = body, name = methodName });
         }
 
@@ -449,14 +449,20 @@ namespace UnityEngine
             if (!routines.Contains(r)) routines.Add(r);
         }
 
-        // Calls a method by name, private ones included; false when the behaviour has none.
-        internal static bool Call(MonoBehaviour b, string name, object arg)
+        // Finds a method by name and parameter count, private ones included; null when there is none.
+        internal static MethodInfo Method(MonoBehaviour b, string name, int count)
         {
-            int count = arg == null ? 0 : 1;
             var key = (b.GetType(), name, count);
             if (!methods.TryGetValue(key, out var m))
                 methods[key] = m = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                     .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == count);
+            return m;
+        }
+
+        // Calls a method by name, private ones included; false when the behaviour has none.
+        internal static bool Call(MonoBehaviour b, string name, object arg)
+        {
+            var m = Method(b, name, arg == null ? 0 : 1);
             m?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, arg == null ? null : new[] { arg }, null);
             return m != null;
         }

@@ -26,13 +26,12 @@ public Text totalCash;
 	private float inc;
 	public GameObject[] levelModes;
 	public GameObject[] bullets;
-	private int countt;
+	private int bulletCount;
     public List<Button> selectionButtons = new List<Button>();
 
     void Start()
     {
-		countt = 0;
-		int a=Preferences.Instance.Score;
+		bulletCount = 0;
         
         
     }
@@ -76,9 +75,9 @@ public Text totalCash;
     public void LevelPresBtn()
     {
         // count is a 0-based page index, and levels are stored 1-based.
-        int count1 = count + 1;
-        Debug.Log("count on press" + count1);
-        LevelsCommon(count1);
+        int levelNumber = count + 1;
+        Debug.Log("count on press" + levelNumber);
+        LevelsCommon(levelNumber);
     }
 
     IEnumerator hideBannerhere()
@@ -213,20 +212,20 @@ public Text totalCash;
 	private IEnumerator ShowBullets()
 	{
 		yield return new WaitForSeconds (0.4f);
-		Debug.Log ("counter" + countt);
+		Debug.Log ("counter" + bulletCount);
 		// Reveals up to four bullets one every 0.4 seconds, then hides them all and begins again;
 		// this repeats until the scene changes.
-		if (countt<4)
+		if (bulletCount<4)
 		{
-			bullets[countt].SetActive(true);
-			countt = countt + 1;
+			bullets[bulletCount].SetActive(true);
+			bulletCount = bulletCount + 1;
 		}
 		else
 		{
 			for(int i=0;i<bullets.Length;i++)
 			{
 				bullets[i].SetActive(false);
-			    countt = 0;
+			    bulletCount = 0;
 			}
 		}
 		StartCoroutine (ShowBullets());

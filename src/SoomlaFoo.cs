@@ -11,7 +11,7 @@ public class SoomlaFoo : MonoBehaviour
     /// <summary>
     /// Collects event text in order. Nothing here reads it back.
     /// </summary>
-    private string s = "<nothing>";
+    private string eventLog = "<nothing>";
     
     void Start()
     {
@@ -28,13 +28,13 @@ public class SoomlaFoo : MonoBehaviour
     public void OnMarketPurchaseStarted(PurchasableVirtualItem pvi)
     {
         Debug.Log("OnMarketPurchaseStarted: " + pvi.ItemId);
-        s += "OnMarketPurchaseStarted: " + pvi.ItemId;
+        eventLog += "OnMarketPurchaseStarted: " + pvi.ItemId;
     }
 
     public void OnItemPurchaseStarted(PurchasableVirtualItem pvi)
     {
         Debug.Log("OnItemPurchaseStarted: " + pvi.ItemId);
-        s += "OnItemPurchaseStarted: " + pvi.ItemId;
+        eventLog += "OnItemPurchaseStarted: " + pvi.ItemId;
     }
 
     public void OnMarketPurchase(PurchasableVirtualItem pvi, string item, Dictionary<string, string> parameters)
@@ -54,7 +54,7 @@ public class SoomlaFoo : MonoBehaviour
             Debug.Log("Test Purchased Successfully !");
         }
 
-        s += "OnMarketPurchase: " + pvi.ItemId;
+        eventLog += "OnMarketPurchase: " + pvi.ItemId;
     }
 
     public void OnItemPurchased(PurchasableVirtualItem pvi, string item)
@@ -66,14 +66,14 @@ public class SoomlaFoo : MonoBehaviour
             Debug.Log("Test Purchased Successfully !");
         }
 
-        s += "OnItemPurchased: " + pvi.ItemId;
+        eventLog += "OnItemPurchased: " + pvi.ItemId;
     }
 
 
     public void OnStoreControllerInitialized()
     {
         Debug.Log("OnStoreControllerInitialized");
-        s += "OnStoreControllerInitialized";
+        eventLog += "OnStoreControllerInitialized";
     }
 
     public void OnUnexpectedErrorInStore(string err)
@@ -82,7 +82,7 @@ public class SoomlaFoo : MonoBehaviour
 
         Debug.Log("OnUnexpectedErrorInStore" + err);
 
-        s += "OnUnexpectedErrorInStore" + err;
+        eventLog += "OnUnexpectedErrorInStore" + err;
     }
 
     /// <summary>

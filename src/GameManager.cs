@@ -198,10 +198,9 @@ public class GameManager : MonoBehaviour {
         joystick.GetComponent<Image>().enabled = false;
         joystickCover.GetComponent<Image>().enabled = false;
         miniMap.transform.position = new Vector3(-540, miniMap.transform.position.y, miniMap.transform.position.z);
-        int lvl = Preferences.Instance.LevelUnlock;
         // Unlocks the next level only when the finished level is the highest one unlocked, and
         // never beyond level 6.
-        if (Preferences.Instance.Level == lvl && Preferences.Instance.Level < 6)
+        if (Preferences.Instance.Level == Preferences.Instance.LevelUnlock && Preferences.Instance.Level < 6)
         {
             Preferences.Instance.LevelUnlock++;
         }
